@@ -1,0 +1,57 @@
+using System;
+using VelvovexCAD;
+using System.Drawing;
+using CADTypes;
+using Velvovex.Interfaces;
+
+namespace Velvovex
+{
+	//############ CADLayer ############
+	//########################################
+
+	public partial class CADLayer : System.IDisposable
+	{
+		public delegate void NodeMoveDelegate (float x, float y, float z);
+
+		public event NodeMoveDelegate NodeMoveEvent;
+
+		NodeMoveDelegate _nodeMoveEventDelegate;
+		/// <summary>
+		/// Not owned: Dispose only clears the pointer and never frees the layer.
+		/// </summary>
+		private unsafe VelvovexCAD.Layer* _nativeMarkup = null;
+
+		public unsafe CADLayer(VelvovexCAD.Layer *nativeMarkup)
+		{
+			_nativeMarkup = nativeMarkup;
+		}
+
+		/// <summary>
+		/// The defaults passed on are 0.25 and 0.8 for the last two arrow parameters. The two-point
+		/// overload below uses the same values, so change them together.
+		/// </summary>
+		public int AddArrow(ref Coordinate3D[] points, Color colour, double lineWidth, MarkupPosition arrowPosition)
+		{
+			return AddArrow(ref points, colour, lineWidth, arrowPosition, 0.25, 0.8);
+		}
+
+		public int AddArrow(ref Coordinate3D start, ref Coordinate3D end, Color colour, double lineWidth, MarkupPosition arrowPosition)
+		{
+			return AddArrow(ref start, ref end, colour, lineWidth, arrowPosition, 0.25, 0.8);
+		}
+
+		unsafe protected virtual void Dispose(bool disposing)
+		{
+			if (disposing)
+			{
+				_nativeMarkup = null;
+			}
+		}
+
+		public void Dispose()
+		{
+			Dispose(true);
+			System.GC.SuppressFinalize(this);
+		}
+	}
+}
