@@ -1,8 +1,7 @@
 using System;
 using VelvovexCAD;
 using System.Drawing;
-using CADTypes;
-using Velvovex.Interfaces;
+using static Velvovex.CADTypes;
 
 namespace Velvovex
 {
@@ -38,6 +37,20 @@ namespace Velvovex
 		public int AddArrow(ref Coordinate3D start, ref Coordinate3D end, Color colour, double lineWidth, MarkupPosition arrowPosition)
 		{
 			return AddArrow(ref start, ref end, colour, lineWidth, arrowPosition, 0.25, 0.8);
+		}
+
+		public unsafe int AddArrow(ref Coordinate3D[] points, Color colour, double lineWidth, MarkupPosition arrowPosition, double headLength, double headWidth)
+		{
+			fixed (Coordinate3D* nativePoints = points)
+			{
+				return _nativeMarkup->addArrow((vec3_d*)nativePoints, points.Length, colour.ToArgb(), lineWidth, (int)arrowPosition, headLength, headWidth);
+			}
+		}
+
+		public int AddArrow(ref Coordinate3D start, ref Coordinate3D end, Color colour, double lineWidth, MarkupPosition arrowPosition, double headLength, double headWidth)
+		{
+			Coordinate3D[] points = { start, end };
+			return AddArrow(ref points, colour, lineWidth, arrowPosition, headLength, headWidth);
 		}
 
 		unsafe protected virtual void Dispose(bool disposing)

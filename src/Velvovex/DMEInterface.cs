@@ -1,8 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 using VelvovexCAD;
-using CADTypes;
-using Velvovex.Interfaces;
+using static Velvovex.CADTypes;
 
 namespace Velvovex
 {
@@ -58,6 +57,12 @@ namespace Velvovex
 			public DMEPacketType PacketType;
 			public Guid Signature;
 			public uint PacketSize;
+
+			public DMEPacket_Base(DMEPacketType packetType)
+			{
+				PacketType = packetType;
+				Signature = new Guid(InterfaceSignatureString);
+			}
 
 			/// <summary>
 			/// Both the id and the signature must match. The comparison ignores case, and "B"

@@ -1,6 +1,6 @@
 using System;
 using VelvovexCAD;
-using CADTypes;
+using static Velvovex.CADTypes;
 namespace Velvovex 
 {
 	//############ GeometryEngine ############
