@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.InteropServices;
 using VelvovexCAD;
 using static Velvovex.CADTypes;
 namespace Velvovex 
@@ -43,12 +44,14 @@ namespace Velvovex
 
 			FileLoadStateDelegate state = new FileLoadStateDelegate(OnFileLoadStateCallback);
 			_fileLoadStateDelegate = state;
+			_nativeCADKernel->setFileLoadStateCallback(Marshal.GetFunctionPointerForDelegate(state));
 			// Keeping the delegate in a field is what keeps it from being collected; KeepAlive
 			// here only covers this constructor.
 			GC.KeepAlive(state);
 
 			PointsFitStateDelegate pointsfit = new PointsFitStateDelegate(OnPointsFitStateCallback);
 			_pointsFitStateDelegate = pointsfit;
+			_nativeCADKernel->setPointsFitStateCallback(Marshal.GetFunctionPointerForDelegate(pointsfit));
 			GC.KeepAlive(pointsfit);
 		}
 
