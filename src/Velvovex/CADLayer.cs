@@ -1,6 +1,7 @@
 using System;
 using VelvovexCAD;
 using System.Drawing;
+using System.Runtime.InteropServices;
 using static Velvovex.CADTypes;
 
 namespace Velvovex
@@ -23,6 +24,15 @@ namespace Velvovex
 		public unsafe CADLayer(VelvovexCAD.Layer *nativeMarkup)
 		{
 			_nativeMarkup = nativeMarkup;
+			_nodeMoveEventDelegate = new NodeMoveDelegate(OnNodeMoveCallback);
+			_nativeMarkup->setNodeMoveCallback(Marshal.GetFunctionPointerForDelegate(_nodeMoveEventDelegate));
+		}
+
+		void OnNodeMoveCallback(float x, float y, float z)
+		{
+			NodeMoveDelegate sentinel = NodeMoveEvent;
+			if (sentinel != null)
+				sentinel(x, y, z);
 		}
 
 		/// <summary>

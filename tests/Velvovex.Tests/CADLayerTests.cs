@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using Velvovex;
@@ -25,6 +26,24 @@ namespace Velvovex.Tests
             AssertArrow(nativeLayer.getArrow(polylineId), points, Color.Red, 2.5, MarkupPosition.MP_Mid);
             AssertArrow(nativeLayer.getArrow(twoPointId), new[] { start, end }, Color.Blue, 1.5, MarkupPosition.MP_End);
             nativeLayer.DESTRUCTOR();
+        }
+
+        [Fact]
+        public void NodeMoveEventHearsOnlyItsOwnLayer()
+        {
+            Layer nativeLayer = default;
+            Layer otherNativeLayer = default;
+            CADLayer layer = new CADLayer(&nativeLayer);
+            CADLayer otherLayer = new CADLayer(&otherNativeLayer);
+            List<(float, float, float)> moves = new List<(float, float, float)>();
+            layer.NodeMoveEvent += (x, y, z) => moves.Add((x, y, z));
+
+            nativeLayer.moveNode(1.5f, -2f, 3.25f);
+            otherNativeLayer.moveNode(9f, 9f, 9f);
+
+            Assert.Equal(new[] { (1.5f, -2f, 3.25f) }, moves);
+            System.GC.KeepAlive(layer);
+            System.GC.KeepAlive(otherLayer);
         }
 
         private static void AssertArrow(Arrow arrow, Coordinate3D[] points, Color colour, double lineWidth, MarkupPosition position)
