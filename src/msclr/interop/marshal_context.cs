@@ -68,13 +68,13 @@ namespace msclr.interop
         }
 
         /// <summary>
-        /// Guards against a zero pointer, but _ip is not reset, so disposing twice frees the same
-        /// memory twice.
+        /// Guards against a zero pointer and resets _ip, so disposing twice frees the memory once.
         /// </summary>
         private void deallocate()
         {
             if (_ip != IntPtr.Zero)
                 Marshal.FreeHGlobal(_ip);
+            _ip = IntPtr.Zero;
         }
 
         [HandleProcessCorruptedStateExceptions]
@@ -117,6 +117,7 @@ namespace msclr.interop
                     p.Dispose();
                 }
             }
+            _clean_up_list.Clear();
         }
 
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
