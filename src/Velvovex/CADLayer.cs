@@ -19,20 +19,20 @@ namespace Velvovex
 		/// <summary>
 		/// Not owned: Dispose only clears the pointer and never frees the layer.
 		/// </summary>
-		private unsafe VelvovexCAD.Layer* _nativeMarkup = null;
+		private unsafe VelvovexCAD.Layer* _nativeLayer = null;
 
-		public unsafe CADLayer(VelvovexCAD.Layer *nativeMarkup)
+		public unsafe CADLayer(VelvovexCAD.Layer *nativeLayer)
 		{
-			_nativeMarkup = nativeMarkup;
+			_nativeLayer = nativeLayer;
 			_nodeMoveEventDelegate = new NodeMoveDelegate(OnNodeMoveCallback);
-			_nativeMarkup->setNodeMoveCallback(Marshal.GetFunctionPointerForDelegate(_nodeMoveEventDelegate));
+			_nativeLayer->setNodeMoveCallback(Marshal.GetFunctionPointerForDelegate(_nodeMoveEventDelegate));
 		}
 
 		void OnNodeMoveCallback(float x, float y, float z)
 		{
-			NodeMoveDelegate sentinel = NodeMoveEvent;
-			if (sentinel != null)
-				sentinel(x, y, z);
+			NodeMoveDelegate handler = NodeMoveEvent;
+			if (handler != null)
+				handler(x, y, z);
 		}
 
 		/// <summary>
@@ -53,7 +53,7 @@ namespace Velvovex
 		{
 			fixed (Coordinate3D* nativePoints = points)
 			{
-				return _nativeMarkup->addArrow((vec3_d*)nativePoints, points.Length, colour.ToArgb(), lineWidth, (int)arrowPosition, headLength, headWidth);
+				return _nativeLayer->addArrow((vec3_d*)nativePoints, points.Length, colour.ToArgb(), lineWidth, (int)arrowPosition, headLength, headWidth);
 			}
 		}
 
@@ -67,7 +67,7 @@ namespace Velvovex
 		{
 			if (disposing)
 			{
-				_nativeMarkup = null;
+				_nativeLayer = null;
 			}
 		}
 

@@ -79,9 +79,9 @@ namespace Velvovex
 		{
 			bool cancel = false;
 
-			FileLoadStateDelegateManaged sentinel = FileLoadStateEvent;
-			if (sentinel != null)
-				sentinel(loadState, percentageComplete, ref cancel);
+			FileLoadStateDelegateManaged handler = FileLoadStateEvent;
+			if (handler != null)
+				handler(loadState, percentageComplete, ref cancel);
 
 			*pCancel = cancel;
 		}
@@ -93,9 +93,9 @@ namespace Velvovex
 		unsafe void OnPointsFitStateCallback(int iteration, double RMSValue, bool* pCancel)
 		{
 			bool cancel = false;
-			PointsFitStateDelegateManaged sentinel = PointsFitStateEvent;
-			if (sentinel != null)
-				sentinel(iteration, RMSValue, ref cancel);
+			PointsFitStateDelegateManaged handler = PointsFitStateEvent;
+			if (handler != null)
+				handler(iteration, RMSValue, ref cancel);
 
 			*pCancel = cancel;
 		}
