@@ -449,11 +449,10 @@ namespace Velvovex
             /// </summary>
             public void Normalise()
             {
-                double s = DirectionX * DirectionX + DirectionY * DirectionY + DirectionZ * DirectionZ;
-                double sss = Math.Sqrt(s);
-                DirectionX = DirectionX / sss;
-                DirectionY = DirectionY / sss;
-                DirectionZ = DirectionZ / sss;
+                double length = Math.Sqrt(DirectionX * DirectionX + DirectionY * DirectionY + DirectionZ * DirectionZ);
+                DirectionX = DirectionX / length;
+                DirectionY = DirectionY / length;
+                DirectionZ = DirectionZ / length;
             }
 
             /// <summary>
@@ -462,16 +461,10 @@ namespace Velvovex
             /// <param name="v2">The vector to cross with the current one.</param>
             public Vector3D Cross(Vector3D v2)
             {
-                // cross product in next statement
                 Vector3D v3 = new Vector3D();
-                double ss = DirectionY;
-                double s = v2.DirectionZ;
-                double sss = DirectionZ;
-                double rs = v2.DirectionY;
-                v3.DirectionX = s * ss - rs * sss;
-                double r = v2.DirectionX; double rss = DirectionX;
-                v3.DirectionY = r * sss - rss * s;
-                v3.DirectionZ = rss * rs - r * ss;
+                v3.DirectionX = v2.DirectionZ * DirectionY - v2.DirectionY * DirectionZ;
+                v3.DirectionY = v2.DirectionX * DirectionZ - DirectionX * v2.DirectionZ;
+                v3.DirectionZ = DirectionX * v2.DirectionY - v2.DirectionX * DirectionY;
                 return v3;
             }
 
@@ -482,16 +475,10 @@ namespace Velvovex
             /// <param name="v2">The RHS of the cross operation.</param>
             public static Vector3D Cross(Vector3D v1, Vector3D v2)
             {
-                // cross product in next statement
                 Vector3D v3 = new Vector3D();
-                double ss = v1.DirectionY;
-                double s = v2.DirectionZ;
-                double sss = v1.DirectionZ;
-                double rs = v2.DirectionY;
-                v3.DirectionX = s * ss - rs * sss;
-                double r = v2.DirectionX; double rss = v1.DirectionX;
-                v3.DirectionY = r * sss - rss * s;
-                v3.DirectionZ = rss * rs - r * ss;
+                v3.DirectionX = v2.DirectionZ * v1.DirectionY - v2.DirectionY * v1.DirectionZ;
+                v3.DirectionY = v2.DirectionX * v1.DirectionZ - v1.DirectionX * v2.DirectionZ;
+                v3.DirectionZ = v1.DirectionX * v2.DirectionY - v2.DirectionX * v1.DirectionY;
                 return v3;
             }
 
