@@ -42,17 +42,11 @@ namespace Velvovex
 		{
 			_nativeCADKernel = nativeCADKernel;
 
-			FileLoadStateDelegate state = new FileLoadStateDelegate(OnFileLoadStateCallback);
-			_fileLoadStateDelegate = state;
-			_nativeCADKernel->setFileLoadStateCallback(Marshal.GetFunctionPointerForDelegate(state));
-			// Keeping the delegate in a field is what keeps it from being collected; KeepAlive
-			// here only covers this constructor.
-			GC.KeepAlive(state);
+			_fileLoadStateDelegate = new FileLoadStateDelegate(OnFileLoadStateCallback);
+			_nativeCADKernel->setFileLoadStateCallback(Marshal.GetFunctionPointerForDelegate(_fileLoadStateDelegate));
 
-			PointsFitStateDelegate pointsfit = new PointsFitStateDelegate(OnPointsFitStateCallback);
-			_pointsFitStateDelegate = pointsfit;
-			_nativeCADKernel->setPointsFitStateCallback(Marshal.GetFunctionPointerForDelegate(pointsfit));
-			GC.KeepAlive(pointsfit);
+			_pointsFitStateDelegate = new PointsFitStateDelegate(OnPointsFitStateCallback);
+			_nativeCADKernel->setPointsFitStateCallback(Marshal.GetFunctionPointerForDelegate(_pointsFitStateDelegate));
 		}
 
 		/// <summary>
