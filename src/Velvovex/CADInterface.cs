@@ -33,12 +33,11 @@ namespace Velvovex
             // Memory is allocated separately from construction, so a failed construction can still
             // free the block.
             VelvovexCAD.CADInterface* allocated = (VelvovexCAD.CADInterface*)NativeMethods.@new(NativeCADInterfaceSize);
-            VelvovexCAD.CADInterface* constructed;
             bool completed = false;
 
             try
             {
-                constructed = allocated != null ? NativeMethods.ConstructCADInterface(allocated) : null;
+                _nativeCADInterface = allocated != null ? NativeMethods.ConstructCADInterface(allocated) : null;
                 completed = true;
             }
             finally
@@ -50,8 +49,6 @@ namespace Velvovex
                     NativeMethods.delete(allocated, NativeCADInterfaceSize);
                 }
             }
-
-            _nativeCADInterface = constructed;
 
             _CADKernel = null;
             _CADViewer = null;
@@ -72,9 +69,8 @@ namespace Velvovex
         {
             if (_nativeCADInterface != null)
             {
-                VelvovexCAD.CADInterface* nativeInterface = _nativeCADInterface;
                 _nativeCADInterface->DESTRUCTOR();
-                NativeMethods.delete(nativeInterface, NativeCADInterfaceSize);
+                NativeMethods.delete(_nativeCADInterface, NativeCADInterfaceSize);
                 _nativeCADInterface = null;
             }
         }
