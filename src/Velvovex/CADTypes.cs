@@ -306,15 +306,11 @@ namespace Velvovex
                 this.Z = lhs[2, 0] * rhs.X + lhs[2, 1] * rhs.Y + lhs[2, 2] * rhs.Z;
             }
 
-            /// <summary>
-            /// Reads three doubles in a row from the native vec3_d, so that layout must hold x, y
-            /// and z one after another with no gap.
-            /// </summary>
             public unsafe Coordinate3D(vec3_d* other)
             {
                 X = other->x;
-                Y = *((double*)other + 1);
-                Z = *((double*)other + 2);
+                Y = other->y;
+                Z = other->z;
             }
 
             public Coordinate3D(Coordinate3D other, double offset)
@@ -536,13 +532,10 @@ namespace Velvovex
             public double X;
             public double Y;
 
-            /// <summary>
-            /// Reads two doubles in a row from the native vec2_d.
-            /// </summary>
             public unsafe Coordinate2D(vec2_d* other)
             {
                 X = other->x;
-                Y = *((double*)other + 1);
+                Y = other->y;
             }
 
             public Coordinate2D(double xval, double yval)
