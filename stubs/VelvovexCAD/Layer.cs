@@ -1,4 +1,4 @@
-// Stand-in for the native Velvovex CAD engine: a markup layer that keeps the items drawn on it.
+// Stand-in for the native Velvovex CAD engine: a layer that keeps the items drawn on it.
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
